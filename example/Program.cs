@@ -1,0 +1,11 @@
+using System;
+
+using KeyUtilities;
+
+class Program
+{
+    static void Main()
+    {
+        Console.WriteLine(VLUWrapper.GetRegionEnumValue());
+    }
+}
