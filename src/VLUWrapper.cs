@@ -64,8 +64,9 @@ namespace KeyUtilities
             }
             catch (Exception)
             {
-                // Non-numeric registry data makes the conversion throw; the key is still closed
-                // here.
+                // Non-numeric registry data makes the conversion throw; the region reads as
+                // Region_Unknown and the key is still closed here.
+                reg = RegionEnum.Region_Unknown;
                 if (reg_key != null)
                 {
                     reg_key.Close();

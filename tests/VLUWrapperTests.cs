@@ -46,6 +46,7 @@ public class VLUWrapperTests
     [InlineData(4316, 2032, VLUWrapper.RegionEnum.Region_CN)]
     [InlineData(null, null, VLUWrapper.RegionEnum.Region_Unknown)]
     [InlineData("not a number", null, VLUWrapper.RegionEnum.Region_Unknown)]
+    [InlineData(2032, "not a number", VLUWrapper.RegionEnum.Region_Unknown)]
     public void AppliesRegionRules(object main, object sub, VLUWrapper.RegionEnum expected)
     {
         Assert.Equal(expected, Read(main, sub));
