@@ -38,15 +38,15 @@ public class VLUWrapperTests
     [Fact]
     public void ReadsRegionFromMainEntry()
     {
-        Assert.Equal(VLUWrapper.RegionEnum.Region_JP, Read(4316, null));
+        Assert.Equal(VLUWrapper.RegionEnum.Region_JP, Read((int)VLUWrapper.RegionEnum.Region_JP, null));
     }
 
     [Theory]
-    [InlineData(2032, null, VLUWrapper.RegionEnum.Region_Unknown)]
-    [InlineData(4316, 2032, VLUWrapper.RegionEnum.Region_CN)]
+    [InlineData((int)VLUWrapper.RegionEnum.Region_CN, null, VLUWrapper.RegionEnum.Region_Unknown)]
+    [InlineData((int)VLUWrapper.RegionEnum.Region_JP, (int)VLUWrapper.RegionEnum.Region_CN, VLUWrapper.RegionEnum.Region_CN)]
     [InlineData(null, null, VLUWrapper.RegionEnum.Region_Unknown)]
     [InlineData("not a number", null, VLUWrapper.RegionEnum.Region_Unknown)]
-    [InlineData(2032, "not a number", VLUWrapper.RegionEnum.Region_Unknown)]
+    [InlineData((int)VLUWrapper.RegionEnum.Region_CN, "not a number", VLUWrapper.RegionEnum.Region_Unknown)]
     public void AppliesRegionRules(object main, object sub, VLUWrapper.RegionEnum expected)
     {
         Assert.Equal(expected, Read(main, sub));
