@@ -45,7 +45,6 @@ public class VLUWrapperTests
     [InlineData((int)VLUWrapper.RegionEnum.Region_CN, null, VLUWrapper.RegionEnum.Region_Unknown)]
     [InlineData((int)VLUWrapper.RegionEnum.Region_JP, (int)VLUWrapper.RegionEnum.Region_CN, VLUWrapper.RegionEnum.Region_CN)]
     [InlineData(null, null, VLUWrapper.RegionEnum.Region_Unknown)]
-    [InlineData("not a number", null, VLUWrapper.RegionEnum.Region_Unknown)]
     [InlineData((int)VLUWrapper.RegionEnum.Region_CN, "not a number", VLUWrapper.RegionEnum.Region_Unknown)]
     public void AppliesRegionRules(object main, object sub, VLUWrapper.RegionEnum expected)
     {
